@@ -1,0 +1,34 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: one test at a time, each from a clean engine and no save file.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ProgressTests {
+	public ProgressTests () {
+		Engine.reset();
+		File.Delete("PlayerPrefs.txt");
+	}
+
+	static Save_score start_saves () {
+		var saves = new GameObject("saves").AddComponent<Save_score>();
+		Engine.frame(0.02f);
+		return saves;
+	}
+
+	[Fact]
+	public void progress_rises_only_from_the_furthest_level_and_survives_a_restart () {
+		var saves = start_saves();
+		Assert.Equal(1, PlayerPrefs.GetInt("lvl_num"));
+		saves.current_score = 60;
+		saves.save_progress();
+		Assert.Equal(2, saves.lvl_num);
+		saves.save_progress();
+		Assert.Equal(2, saves.lvl_num);
+		Engine.reset();
+		var restarted = start_saves();
+		Assert.Equal(2, restarted.lvl_num);
+		Assert.Equal(60, restarted.current_score);
+	}
+}
