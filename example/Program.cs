@@ -93,6 +93,7 @@ public static class Example {
 	}
 
 	static void build (string scene) {
+		Console.WriteLine("scene: " + scene);
 		var saves = GameObject.Find("saves").GetComponent<Save_score>();
 		switch (scene) {
 		case "level_selection":

@@ -1,16 +1,7 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The engine's state is static: one test at a time, each from a clean engine and no save file.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class ProgressTests {
-	public ProgressTests () {
-		Engine.reset();
-		File.Delete("PlayerPrefs.txt");
-	}
-
+public class ProgressTests : SceneTest {
 	static Save_score start_saves () {
 		var saves = new GameObject("saves").AddComponent<Save_score>();
 		Engine.frame(0.02f);
