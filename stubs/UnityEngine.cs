@@ -284,7 +284,7 @@ namespace UnityEngine {
 			foreach (var child in o.transform.children.ToList()) remove(child.gameObject);
 		}
 
-		internal static IEnumerable<Collider> colliders() =>
+		internal static List<Collider> colliders() =>
 			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider>()).ToList();
 
 		// Velocities move their objects; overlapping pairs with a Rigidbody get their messages.
@@ -293,7 +293,7 @@ namespace UnityEngine {
 				if (o.activeInHierarchy && o.GetComponent<Rigidbody>() is Rigidbody body)
 					o.transform.position += body.velocity * Time.deltaTime;
 			var touching = new HashSet<(Collider, Collider)>();
-			var all = colliders().ToList();
+			var all = colliders();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
