@@ -35,7 +35,7 @@ public static class Example {
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
 		GameObject o = w.Length < 2 ? null : Engine.objects.FirstOrDefault(x => x.name == w[1]);
-		if (o == null && w[0] != "wait" && w[0] != "load") throw new ArgumentException("no object " + (w.Length < 2 ? "named" : w[1]));
+		if (o == null && w[0] is "click" or "push" or "set" or "show") throw new ArgumentException("no object " + (w.Length < 2 ? "named" : w[1]));
 		switch (w[0]) {
 		case "click":
 			Camera camera = Engine.objects.Where(x => x.activeInHierarchy && x.camera != null).First().camera;
