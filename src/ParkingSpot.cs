@@ -67,7 +67,7 @@ public class ParkingSpot : MonoBehaviour {
 						Analytics.gua.sendEventHit("Level " + saves.current_lvl,"Win",null,-1);
 					}
 					saves.level_comp = true;
-					if (saves.current_lvl == 100)
+					if (saves.current_lvl == 20)
 					{
 						manager.init_game_comp();
 					} else {

@@ -115,7 +115,7 @@ public class LevelTests : SceneTest {
 
 	[Fact]
 	public void the_last_level_shows_game_complete () {
-		play("levels", "set saves current_lvl 100", "click mission", "push car 0 0 10", "wait 2", "push car 0 0 0", "wait 0.02");
+		play("levels", "set saves current_lvl 20", "click mission", "push car 0 0 10", "wait 2", "push car 0 0 0", "wait 0.02");
 		Assert.True(named("game_complete").activeSelf);
 		Assert.False(named("level_complete").activeSelf);
 	}
