@@ -53,8 +53,11 @@ public class Save_score : MonoBehaviour {
 	public int car18_u=0;
 
 	void Awake () {
-		// Because this object survives loading, a second copy in a reloaded scene would also
-		// survive.
+		// A reloaded scene brings a second copy; the kept one stays and the new one goes.
+		if (FindObjectsOfType(typeof(Save_score)).Length > 1) {
+			Destroy (transform.gameObject);
+			return;
+		}
 		DontDestroyOnLoad (transform.gameObject);
 	}
 	void Start () {
@@ -78,13 +81,13 @@ public class Save_score : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Progress advances only when the level just finished is the furthest unlocked one; replaying
-	/// an earlier level does not skip ahead.
+	/// Progress advances only when the level just won is the furthest unlocked one; replaying
+	/// an earlier level or failing does not skip ahead.
 	/// </summary>
 	public void save_progress()
 	{
 		level_comp=true;
-		if (current_lvl==lvl_num)
+		if (current_lvl==lvl_num && !level_failed)
 		{
 			lvl_num++;
 		}

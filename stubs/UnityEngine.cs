@@ -78,6 +78,8 @@ namespace UnityEngine {
 			return copy;
 		}
 		public static void Destroy(Object obj) => Engine.remove((GameObject)obj);
+		public static Object[] FindObjectsOfType(Type type) =>
+			Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
 		public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 	}
 

@@ -11,6 +11,8 @@ public class ProgressTests : SceneTest {
 		Assert.Equal(2, saves.lvl_num);
 		saves.save_progress();
 		Assert.Equal(2, saves.lvl_num);
+		play("menu");
+		Assert.Single(Engine.objects, o => o.GetComponent<Save_score>() != null);
 		Engine.reset();
 		play("menu");
 		Assert.Equal(2, saves.lvl_num);

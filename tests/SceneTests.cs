@@ -125,6 +125,7 @@ public class LevelTests : SceneTest {
 		string printed = play("levels", "set car fuel 0.2", "click mission", "wait 1", "wait 1");
 		Assert.Single(printed.Split('\n'), line => line.Contains("/ Lose /"));
 		Assert.True(saves.level_failed && named("level_failed").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("lvl_num"));
 		Assert.False(named("Wheely").activeSelf);
 		Assert.Equal(0, Time.timeScale);
 	}
