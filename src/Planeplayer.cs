@@ -58,10 +58,10 @@ public class Planeplayer : MonoBehaviour {
 			saves.jump_next=false;
 			next_point();
 		} 
-		else if (!(flight_comp))
+		else if (!flight_comp)
 		{
 			Vector3 vectorToTarget = target.transform.position - transform.position;
-			Quaternion targetRotation = Quaternion.LookRotation(new Vector3(vectorToTarget.x,vectorToTarget.y,vectorToTarget.z));
+			Quaternion targetRotation = Quaternion.LookRotation(vectorToTarget);
 			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime*Speed/10);
 			
 			transform.position+=transform.forward*Speed*Time.deltaTime;
