@@ -46,10 +46,10 @@ public class Planeplayer : MonoBehaviour {
 	}
 	void override_ui()
 	{
-		GameObject whe = GameObject.Find("Wheely");
-		GameObject conts = GameObject.Find("controls");
-		whe.SetActive(false);
-		conts.SetActive(false);
+		GameObject wheel = GameObject.Find("Wheely");
+		GameObject controls = GameObject.Find("controls");
+		wheel.SetActive(false);
+		controls.SetActive(false);
 	}
 	// Update is called once per frame
 	void Update () {
