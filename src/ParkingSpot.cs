@@ -6,7 +6,7 @@ public class ParkingSpot : MonoBehaviour {
 	public float fuel = 100;
 	public GameObject ctr_obj; 
 	public GameManager manager;
-	GameObject ps2;
+	GameObject parking_obj;
 	public GameObject parking;
 	public bool pickup_mission;
 	GameObject UI_target;
@@ -99,9 +99,9 @@ public class ParkingSpot : MonoBehaviour {
 		saves.save_progress();
 		AdmobAd.Instance().Init("ca-app-pub-0000000000000000/0000000000");
 		AdmobAd.Instance().LoadInterstitialAd();
-		ps2 = GameObject.Find("Parking");
-		if (ps2 != null){
-			ps2.SetActive(false);
+		parking_obj = GameObject.Find("Parking");
+		if (parking_obj != null){
+			parking_obj.SetActive(false);
 		}
 		ctr_obj = GameObject.Find("Wheely");
 		ctr_obj.SetActive(false);
