@@ -43,8 +43,7 @@ public class Players_Script : MonoBehaviour {
 		transform.position = Vector3.MoveTowards(transform.position, target.position, step);
 
 		var distance = Vector3.Distance(transform.position, target.position);
-		// The 1-unit threshold has to exceed one frame's step, otherwise the move could overshoot
-		// the point; MoveTowards clamps to the target, so it always arrives.
+		// MoveTowards stops on the point, so the walker always comes within 1 of it and moves on.
 		if (distance<1)
 		{
 			change_point(current_point);
