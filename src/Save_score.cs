@@ -55,10 +55,10 @@ public class Save_score : MonoBehaviour {
 	void Awake () {
 		// A reloaded scene brings a second copy; the kept one stays and the new one goes.
 		if (FindObjectsOfType(typeof(Save_score)).Length > 1) {
-			Destroy (transform.gameObject);
+			Destroy (gameObject);
 			return;
 		}
-		DontDestroyOnLoad (transform.gameObject);
+		DontDestroyOnLoad (gameObject);
 	}
 	void Start () {
 		// GetInt returns 0 for a missing key, and lvl_num is never saved below 1, so 0 means there
