@@ -287,7 +287,7 @@ namespace UnityEngine {
 		}
 
 		internal static List<Collider> colliders() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider>()).ToList();
+			Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().ToList();
 
 		// Velocities move their objects; overlapping pairs with a Rigidbody get their messages.
 		static void physics() {
